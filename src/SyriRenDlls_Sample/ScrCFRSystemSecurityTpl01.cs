@@ -224,18 +224,18 @@ namespace SmartView.CustomLogic
         {
             try
             {
-                string[] tmp = { screenTagExpr };
+                string[] parts = { screenTagExpr };
                 if(screenTagExpr.Contains('.'))
                 {
-                    tmp = screenTagExpr.Split('.');
+                    parts = screenTagExpr.Split('.');
                 }
-                string screenTagName = getScreenTag(tmp[0].Replace('#'.ToString(), ""))._Name;
+                string screenTagName = getScreenTag(parts[0].Replace("#", ""))._Name;
                 string res = screenTagName.Split('/').Last();
-                if(tmp.Length > 1)
+                if(parts.Length > 1)
                 {
-                    for (int i = 1; i < tmp.Length; i++)
+                    for (int i = 1; i < parts.Length; i++)
                     {
-                        res += "." + tmp[i];
+                        res += "." + parts[i];
                     }
                 }
            
@@ -333,8 +333,7 @@ namespace SmartView.CustomLogic
 
         public ITagProperty[] GetScreenTags9af3048b_74df_4193_bfa2_5a69b8b0c96b()
         {
-            ITagProperty[] tags = new ITagProperty[0];
-            return tags;
+            return new ITagProperty[0];
         }
         /*------Custom_Engineering_Section_(Section_via)-------*/
 
