@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Graphics;
 using Graphics.Objects.ScriptObjects;
-using Kernel;
 using Kernel.AppClient;
 using Kernel.Logic;
 using SmartView.CustomLogic;
@@ -15,6 +14,6 @@ for (int i = 1; i <= 6; i++)
     objects["Button" + i] = new Button();
 }
 screen.Document = new GDocumentWrapper(new GWindow(), objects);
-ViewerTagManager.GetTagProperty("CURRENTUSER;0", true).ValueScript = (ScriptVar)args[0];
+ViewerTagManager.GetTagProperty("CURRENTUSER;0", true).ValueScript = args[0];
 ((IDocumentLogic)screen).Startup(null);
 Console.WriteLine(screen.Func____9af3048b_74df_4193_bfa2_5a69b8b0c96b(screen.GetTags9af3048b_74df_4193_bfa2_5a69b8b0c96b()));

@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using Graphics;
 using Graphics.Objects.ScriptObjects;
-using Kernel;
 using Kernel.AppClient;
 using Kernel.Logic;
 using Kernel.Tag;
@@ -45,7 +44,7 @@ public class ScrCFRSystemSecurityTpl01Tests
     [Fact]
     public void LabelShowsTheCurrentUser()
     {
-        ViewerTagManager.GetTagProperty("CURRENTUSER;0", true).ValueScript = (ScriptVar)"alice";
+        ViewerTagManager.GetTagProperty("CURRENTUSER;0", true).ValueScript = "alice";
 
         var text = screen.Func____9af3048b_74df_4193_bfa2_5a69b8b0c96b(screen.GetTags9af3048b_74df_4193_bfa2_5a69b8b0c96b());
 
